@@ -417,9 +417,7 @@ public class GUIScript : MonoBehaviour
 			// Draw_Screen_Erfolg tells the two screens apart by bmpVorschau.Length.
 			rectVorschau = new Rect[1];
 				
-			// For medals, data is the medal level 1-3, not a theme, so this loads the logo of the
-			// folder named after that level.
-			bmpVorschau[0] = (Texture2D)Resources.Load("dias/"+data+"/logo");
+			bmpVorschau[0] = (Texture2D)Resources.Load("dias/"+(akt_thema+1)+"/logo");
 			rectVorschau[0] = new Rect(236*sf,rectHG.y+302*sf,296*sf,296*sf);
 			
 			if(data == 1)
@@ -507,8 +505,8 @@ public class GUIScript : MonoBehaviour
 			
 		if(utils.MausRect(new Rect(99*sf,rectHG.y+647*sf,571*sf,122*sf))) // save/load
 		{
-			// Mode 10 draws nothing and ignores clicks, so this GUI stays inactive while the
-			// save/load message handlers take over.
+			// Mode 10 draws nothing and ignores clicks until the MSG_Open handler opens the
+			// save/load screen.
 			menu_modus = 10;
 			
 			gameObject.SendMessage("MSG_Hide_Banner");
@@ -885,6 +883,12 @@ public class GUIScript : MonoBehaviour
 	#endregion
 	
 	#region Save/load -------------------------------------------------------
+	public void MSG_Open()
+	{
+		Init_SaveLoad();
+	}
+	
+	
 	public void Init_SaveLoad()
 	{
 		int mass = 0;

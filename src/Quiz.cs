@@ -267,7 +267,7 @@ public class MemorizeScript : MonoBehaviour {
 	
 	
 	
-	bool Init_Memorize(string thema, int tx, int ty) {
+	public bool Init_Memorize(string thema, int tx, int ty) {
 		
 	    Resources.UnloadUnusedAssets();
 	    
@@ -375,7 +375,7 @@ public class MemorizeScript : MonoBehaviour {
 		return true;
 	}
 	
-	void Make_BG(string thema) {
+	public void Make_BG(string thema) {
 		
 		texBG = (Texture2D)Resources.Load("dias/" + thema + "/bg");
 		rectBG = new Rect(0, 0, Screen.width, Screen.height);
