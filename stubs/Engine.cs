@@ -52,7 +52,6 @@ namespace UnityEngine
 		{
 			T komponente = new T();
 			komponente.gameObject = this;
-			komponente.name = name;
 			komponenten.Add(komponente);
 			if(komponente is MonoBehaviour mb)
 			{

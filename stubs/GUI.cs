@@ -73,7 +73,7 @@ namespace UnityEngine
 	}
 
 
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAnchor { MiddleCenter }
 
 
 	public class GUIStyleState
