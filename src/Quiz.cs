@@ -90,7 +90,7 @@ public class MemorizeScript : MonoBehaviour {
 		// Waits one frame before dealing, so the other components have run their own Start first.
 		yield return null;
 		
-		Init_Memorize(gui_script.pthema[Random.Range(0, gui_script.pthema.Length)], 3, 4);
+		Init_Memorize(gui_script.pthema[gui_script.akt_thema], 3, 4);
 	}
 	
 

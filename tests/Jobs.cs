@@ -16,6 +16,8 @@ public class Jobs : Szene
 		Assert.Contains("Banner gezeigt", log);
 		Assert.EndsWith("gfx/abdunkeln\ntexture 0 0 768 1024 gfx/menu_en", Bild);
 		Assert.Equal(12, memo.t_karte.Length);
+		// Dealt from the theme the GUI holds, so its pairs count and sound there.
+		Assert.All(memo.t_karte, k => Assert.StartsWith("dias/" + (gui.akt_thema + 1) + "/", k.tex.name));
 	}
 
 	[Theory]
