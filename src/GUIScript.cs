@@ -617,9 +617,6 @@ public class GUIScript : MonoBehaviour
 	
 	public void Event_Neu()
 	{
-		float bx = rectMenu.x;
-		float by = rectMenu.y;
-		
 		if(utils.MausRect(new Rect(2*sf,rectHG.y+133*sf, 150*sf,146*sf))) // <
 		{
 			// Arrows wrap around: left from theme 0 goes to the last, right from the last goes to
@@ -658,8 +655,7 @@ public class GUIScript : MonoBehaviour
 		
 	public void Hole_Vorschau()
 	{
-		Texture2D UberDesign = (Texture2D)Resources.Load("dias/"+pthema[akt_thema]+"/logo");
-		bmpVorschau[0] = UberDesign;
+		bmpVorschau[0] = (Texture2D)Resources.Load("dias/"+pthema[akt_thema]+"/logo");
 		
 		// The game background follows the previewed theme even before a round starts.
 		game_script.Make_BG(pthema[akt_thema]);
@@ -902,7 +898,7 @@ public class GUIScript : MonoBehaviour
 		rectMenu = new Rect((Screen.width-mass)/2,(Screen.height-mass)/2,mass,mass);
 	
 		// scf maps the 1024-unit layout to the square; e.g. mass 984 gives about 0.96.
-		scf = float.Parse(mass.ToString()) / 1024;
+		scf = mass / 1024f;
 		
 		Get_Dateien();
 		menu_modus = 4;
@@ -986,7 +982,7 @@ public class GUIScript : MonoBehaviour
 		
 		rectMenu = new Rect((Screen.width-mass)/2,(Screen.height-mass)/2,mass,mass);
 	
-		scf = float.Parse(mass.ToString()) / 1024;
+		scf = mass / 1024f;
 		
 		menu_modus = 5;
 	}
@@ -994,9 +990,6 @@ public class GUIScript : MonoBehaviour
 	
 	public void Draw_Hilfe()
 	{
-		float bx = rectMenu.x;
-		float by = rectMenu.y;
-		
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),bmpDunkel);
 		GUI.DrawTexture(rectMenu,bmpMenu);
 	}
@@ -1024,7 +1017,7 @@ public class GUIScript : MonoBehaviour
 		// high.
 		int res_y = Screen.width * 4 / 3;
 		// All menu coordinates are in a 768x1024 layout; sf scales them to the screen width.
-		sf = (float)Screen.width / 768.0f;
+		sf = Screen.width / 768.0f;
 				
 		// Centres the background vertically; on screens shorter than 4:3 y goes negative and the
 		// image overflows both edges.

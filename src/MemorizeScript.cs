@@ -186,12 +186,10 @@ public class MemorizeScript : MonoBehaviour {
 
 	string Get_Spielzeit() {
 		
-		float time = spiel_zeit;
-		
-	    int stunde  = (int)(time / 3600);
+	    int stunde  = (int)(spiel_zeit / 3600);
 	    // For example, 3725 s gives 1:02:05.
-	    int minute = (int)(time % 3600)/60;
-	    int sekunde  = (int)(time % 60);
+	    int minute = (int)(spiel_zeit % 3600)/60;
+	    int sekunde  = (int)(spiel_zeit % 60);
 
 	    return stunde + ":" + minute.ToString("00") + ":" + sekunde.ToString("00");
 	}

@@ -85,7 +85,7 @@ public class hiscore : MonoBehaviour
 		bmpHG = (Texture2D)Resources.Load("gfx/hiscore_"+utils.cur_lang);
 		
 		// Wie GUIScript.Init_HG: 768x1024-Layout, nach der Bildschirmbreite skaliert
-		sf = (float)Screen.width / 768.0f;
+		sf = Screen.width / 768.0f;
 		rectHG = new Rect(0,(Screen.height - 1024*sf) / 2,Screen.width,Screen.width * 4 / 3);
 		
 		hs_modus = 1;
