@@ -309,19 +309,19 @@ public class GUIScript : MonoBehaviour
 	{	
 		// akt_thema is 0-based (0-8) but t_stat is indexed 1-9, so the current theme's slot is
 		// akt_thema+1; e.g. akt_thema 2 reads t_stat[3].
-		int akt = akt_thema+1; // 0-8
+		int akt = akt_thema+1; // 1-9
 		
-		// Kleinstes Wort
-		int kleinstesWort = 99999;
+		// Kleinster Wert
+		int kleinsterWert = 99999;
 		// The smallest count over all ten pictures drives every award, so one picture found rarely
 		// holds back unlocks and medals for the whole theme.
 		for(int i=1;i<=10;i++)
-			if(t_stat[akt].pair_found[i] < kleinstesWort) kleinstesWort = t_stat[akt].pair_found[i];
+			if(t_stat[akt].pair_found[i] < kleinsterWert) kleinsterWert = t_stat[akt].pair_found[i];
 			
-		Debug.Log ("Check_Statisitik() ... kleinster Wert: "+kleinstesWort);
+		Debug.Log ("Check_Statisitik() ... kleinster Wert: "+kleinsterWert);
 			
 		// 1. Naechstes Thema
-		if(akt<9 && t_stat[akt+1].locked && kleinstesWort > 1)
+		if(akt<9 && t_stat[akt+1].locked && kleinsterWert > 1)
 		{
 			Debug.Log ("naechsten Level freischalten: "+(akt+1));
 			t_stat[akt+1].locked = false;
@@ -329,21 +329,21 @@ public class GUIScript : MonoBehaviour
 			Init_Screen_Erfolg("unlocked",akt+1);
 		}
 		// 2.1 Bronze-Medaille
-		else if(kleinstesWort >= 10 && t_stat[akt].medal == 0)
+		else if(kleinsterWert >= 10 && t_stat[akt].medal == 0)
 		{
 			t_stat[akt].medal = 1;
 			Save_Statistik();
 			Init_Screen_Erfolg("medal",1);
 		}
 		// 2.2 Silber-Medaille
-		else if(kleinstesWort >= 20 && t_stat[akt].medal == 1)
+		else if(kleinsterWert >= 20 && t_stat[akt].medal == 1)
 		{
 			t_stat[akt].medal = 2;
 			Save_Statistik();
 			Init_Screen_Erfolg("medal",2);
 		}
 		// 2.3 Gold-Medaille
-		else if(kleinstesWort >= 50 && t_stat[akt].medal == 2)
+		else if(kleinsterWert >= 50 && t_stat[akt].medal == 2)
 		{
 			t_stat[akt].medal = 3;
 			Save_Statistik();
@@ -365,7 +365,7 @@ public class GUIScript : MonoBehaviour
 	/// </summary>
 	public void Cheat_Statistik()
 	{
-		int akt = akt_thema+1; // 0-8
+		int akt = akt_thema+1; // 1-9
 		
 		for(int i=1;i<=10;i++)
 			t_stat[akt].pair_found[i] = 10;

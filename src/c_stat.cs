@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// New levels are locked with an eleven-slot pair count array.
+/// Statistics of one theme: pairs found per picture (slots 1-10), the lock and the medal (0-3).
 /// </summary>
 [System.Serializable]
 public class c_stat {
