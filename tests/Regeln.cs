@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that play rests on.
 public class Regeln : Szene
 {
 	void Zaehler(int thema, int anzahl)

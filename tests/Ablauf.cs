@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, in its order.
-public class Jobs : Szene
+// One test for each thing the game offers, in the order a player meets them.
+public class Ablauf : Szene
 {
 	[Fact]
 	public void Start_zeigt_Hauptmenue_und_Banner_ueber_gegebenem_Brett()
